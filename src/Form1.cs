@@ -136,9 +136,9 @@ namespace XLokalisten
 
 			MessageView mv = new MessageView();
 			lokalisten.Message m = new lokalisten.Message();
-			// "Senden" passes Messagedata.Id as the target of sendMessage, so a new message stores
-			// the friend's profile Id here.
-			m.Id = p.Id;
+			// "Senden" passes Messagedata.UserId as the target of sendMessage, so a new message
+			// stores the friend's profile Id here, as a received one holds its sender's.
+			m.UserId = p.Id;
 			mv.lab_from.Text = p.Nick;
 			mv.Messagedata = m;
 			mv.lab_from.Text = "An: " + p.Nick;
@@ -256,7 +256,7 @@ namespace XLokalisten
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				MessageView mv = (MessageView)mainPanel.Controls[0];
-				Operator._OPERATOR.sendMessage(mv.lab_subject.Text,mv.box_text.Text,mv.Messagedata.Id);
+				Operator._OPERATOR.sendMessage(mv.lab_subject.Text,mv.box_text.Text,mv.Messagedata.UserId);
 				ManilaMessageBoxHelper.MessageBoxShow("Versendet","Deine Nachricht wurde erfolgreich verschickt","OK");
 				mainPanel.Controls.Clear();
 				messagelist = new KListControl();
@@ -292,6 +292,7 @@ namespace XLokalisten
 						}
 					}
 				}
+				Operator._OPERATOR.forceReaload();
 				ManilaMessageBoxHelper.MessageBoxShow("Gelöscht","Die ausgewählten Nachrichten wurden erfolgreich gelöscht","OK");
 				mainPanel.Controls.Clear();
 				messagelist = new KListControl();
@@ -674,6 +675,7 @@ namespace XLokalisten
 			Operator._OPERATOR._uname = box_uname.Text;
 			if (Operator._OPERATOR.login())
 			{
+				Operator._OPERATOR.saveValues();
 				lokalisten.Profile[] p = Operator._OPERATOR.getFriends(true);
 				// One menu item per friend under "Neue Nachricht". Each item is the key in
 				// _friends that me_Click uses to find the recipient.

@@ -5,6 +5,7 @@ using System.Xml;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using Message = XLokalisten.lokalisten.Message;
 
 namespace XLokalisten
 {
@@ -34,17 +35,20 @@ namespace XLokalisten
         void initialize()
         {
             this._settings = new XmlDocument();
-            string assmLocation = Assembly.GetExecutingAssembly().GetName().CodeBase;
+            string assmLocation = Assembly.GetExecutingAssembly().Location;
             string directory = new FileInfo(assmLocation).DirectoryName + "\\config.xml";
             this._settings.Load(directory);
             this._uname = this._settings["config"]["userdata"]["username"].InnerText;
             this._pass = this._settings["config"]["userdata"]["password"].InnerText;
             this.lokalist = new lokalisten.LokalistenService();
+            // config/endpoint, where present, replaces the service address the proxy starts with.
+            if (this._settings["config"]["endpoint"] != null)
+                this.lokalist.Url = this._settings["config"]["endpoint"].InnerText;
         }
 
         internal void saveValues()
         {
-            string assmLocation = Assembly.GetExecutingAssembly().GetName().CodeBase;
+            string assmLocation = Assembly.GetExecutingAssembly().Location;
             string directory = new FileInfo(assmLocation).DirectoryName + "\\config.xml";
             // The file is read again before writing so that only the two userdata nodes change and
             // everything else is written back as it is on disk.

@@ -458,4 +458,215 @@ namespace XLokalisten.lokalisten {
             }
         }
     }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://i.lokalisten.de/")]
+    public class Profile {
+        
+        private int idField;
+        
+        private string nickField;
+        
+        private string photoUrlField;
+        
+        public int Id {
+            get {
+                return this.idField;
+            }
+            set {
+                this.idField = value;
+            }
+        }
+        
+        public string Nick {
+            get {
+                return this.nickField;
+            }
+            set {
+                this.nickField = value;
+            }
+        }
+        
+        public string PhotoUrl {
+            get {
+                return this.photoUrlField;
+            }
+            set {
+                this.photoUrlField = value;
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Id is the message's own id, the one DeleteMessage and MarkMessageAsRead take. UserId, Nick and
+    /// PhotoUrl belong to the sender.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://i.lokalisten.de/")]
+    public class Message {
+        
+        private int idField;
+        
+        private int userIdField;
+        
+        private string nickField;
+        
+        private string subjectField;
+        
+        private string bodyField;
+        
+        private System.DateTime createDateField;
+        
+        private string photoUrlField;
+        
+        private bool isReadField;
+        
+        public int Id {
+            get {
+                return this.idField;
+            }
+            set {
+                this.idField = value;
+            }
+        }
+        
+        public int UserId {
+            get {
+                return this.userIdField;
+            }
+            set {
+                this.userIdField = value;
+            }
+        }
+        
+        public string Nick {
+            get {
+                return this.nickField;
+            }
+            set {
+                this.nickField = value;
+            }
+        }
+        
+        public string Subject {
+            get {
+                return this.subjectField;
+            }
+            set {
+                this.subjectField = value;
+            }
+        }
+        
+        public string Body {
+            get {
+                return this.bodyField;
+            }
+            set {
+                this.bodyField = value;
+            }
+        }
+        
+        public System.DateTime CreateDate {
+            get {
+                return this.createDateField;
+            }
+            set {
+                this.createDateField = value;
+            }
+        }
+        
+        public string PhotoUrl {
+            get {
+                return this.photoUrlField;
+            }
+            set {
+                this.photoUrlField = value;
+            }
+        }
+        
+        public bool IsRead {
+            get {
+                return this.isReadField;
+            }
+            set {
+                this.isReadField = value;
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Returned by GetMessages. Messages is null when the reply has no Messages element.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://i.lokalisten.de/")]
+    public class MessagesData {
+        
+        private RequestStatus statusField;
+        
+        private Message[] messagesField;
+        
+        public RequestStatus Status {
+            get {
+                return this.statusField;
+            }
+            set {
+                this.statusField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
+        public Message[] Messages {
+            get {
+                return this.messagesField;
+            }
+            set {
+                this.messagesField = value;
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://i.lokalisten.de/")]
+    public class FindData {
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://i.lokalisten.de/")]
+    public class ProfileData {
+    }
+    
+    /// <summary>
+    /// Every reply carries one. error is a refused request: a wrong password, or an unknown
+    /// session, user or message.
+    /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://i.lokalisten.de/")]
+    public enum RequestStatus {
+        
+        ok,
+        
+        error,
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://i.lokalisten.de/")]
+    public enum SearchType {
+        
+        Friends,
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://i.lokalisten.de/")]
+    public enum StatusValidity {
+        
+        Day,
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://i.lokalisten.de/")]
+    public enum FriendshipAction {
+        
+        Request,
+    }
 }
