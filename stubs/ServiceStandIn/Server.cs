@@ -11,12 +11,11 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading;
 using System.Xml;
 
 namespace ServiceStandIn
 {
-    public class Server
+    class Server
     {
         const string Ns = "http://i.lokalisten.de/";
         const string SoapNs = "http://schemas.xmlsoap.org/soap/envelope/";
@@ -58,36 +57,21 @@ namespace ServiceStandIn
             listener.Prefixes.Add(baseUrl);
         }
 
-        public void Start()
-        {
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-        }
-
-
         static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
             string dataFile = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.xml");
             Server server = new Server(port, dataFile);
-            server.Start();
+            server.listener.Start();
             Console.WriteLine("Service stand-in listening on " + server.baseUrl);
-            Thread.Sleep(Timeout.Infinite);
+            server.Serve();
         }
 
         void Serve()
         {
             while (true)
             {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return; // the listener was closed
-                }
+                HttpListenerContext context = listener.GetContext();
                 byte[] reply;
                 try
                 {
