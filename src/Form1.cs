@@ -67,6 +67,11 @@ namespace XLokalisten
 
 		private void mi_Click(object sender, EventArgs e)
 		{
+			// Like the left key, this waits until a running list load has ended.
+			if (t != null)
+			{
+				return;
+			}
 			// A fresh map per delete view, so only checkboxes from this list can be looked up.
 			checkitems = new Dictionary<ManilaPanelCheckBoxItem,lokalisten.Message>();
 			Cursor.Current = Cursors.WaitCursor;
@@ -122,7 +127,7 @@ namespace XLokalisten
 				{
 					;
 				}
-				
+				t = null;
 			}
 
 			MenuItem mi = (MenuItem) sender;
@@ -151,9 +156,21 @@ namespace XLokalisten
 			}
 			else
 			{
-				Bitmap bm = new Bitmap(System.Net.WebRequest.Create(p.PhotoUrl).GetResponse().GetResponseStream());
-				_photos.Add(p.PhotoUrl, bm);
-				mv.picture.Image = bm;
+				// The response is closed once the picture is copied out of it; a picture that
+				// cannot be fetched leaves the view without one.
+				try
+				{
+					Bitmap bm;
+					using (WebResponse wr = System.Net.WebRequest.Create(p.PhotoUrl).GetResponse())
+					using (Bitmap b = new Bitmap(wr.GetResponseStream()))
+						bm = new Bitmap(b);
+					_photos.Add(p.PhotoUrl, bm);
+					mv.picture.Image = bm;
+				}
+				catch(Exception ex)
+				{
+					;
+				}
 			}	
 
 
@@ -209,7 +226,9 @@ namespace XLokalisten
 		/// <summary>
 		/// The left soft key is one button whose text is the view state: "Empfangen", "Antworten",
 		/// "Senden" and "Löschen" each select a branch below. While a list load runs, t is non-null
-		/// and the key does nothing; the workers clear t only after the last entry has been added.
+		/// and the key does nothing, nor do Menü → "Nachrichten" and the context entry; the workers
+		/// clear t after the last entry has been added or when the load fails, and opening a
+		/// message or a new one aborts the load and clears t.
 		/// </summary>
 		private void handleLeftClick(object sender, System.EventArgs e)
 		{	
@@ -256,7 +275,16 @@ namespace XLokalisten
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				MessageView mv = (MessageView)mainPanel.Controls[0];
-				Operator._OPERATOR.sendMessage(mv.lab_subject.Text,mv.box_text.Text,mv.Messagedata.UserId);
+				// Unsent, the view stays as it is, so the text can be sent again.
+				try
+				{
+					Operator._OPERATOR.sendMessage(mv.lab_subject.Text,mv.box_text.Text,mv.Messagedata.UserId);
+				}
+				catch(Exception ex)
+				{
+					ManilaMessageBoxHelper.MessageBoxShow("Fehler","Die Nachricht konnte nicht verschickt werden!","Ok");
+					return;
+				}
 				ManilaMessageBoxHelper.MessageBoxShow("Versendet","Deine Nachricht wurde erfolgreich verschickt","OK");
 				mainPanel.Controls.Clear();
 				messagelist = new KListControl();
@@ -288,7 +316,15 @@ namespace XLokalisten
 						if (mp.Checked)
 						{
 							lokalisten.Message mes = checkitems[mp];
-							Operator._OPERATOR.deleteMessage(mes.Id);
+							try
+							{
+								Operator._OPERATOR.deleteMessage(mes.Id);
+							}
+							catch(Exception ex)
+							{
+								ManilaMessageBoxHelper.MessageBoxShow("Fehler","Die Nachrichten konnten nicht gelöscht werden!","Ok");
+								return;
+							}
 						}
 					}
 				}
@@ -375,7 +411,7 @@ namespace XLokalisten
 
 		/// <summary>
 		/// Opens a message from the list. An unread message is marked read on the server before it
-		/// is shown.
+		/// is shown; when the server cannot be reached it is shown still unread.
 		/// </summary>
 		private void item_OnClick(object Sender)
 		{
@@ -394,15 +430,22 @@ namespace XLokalisten
 				{
 					;
 				}
+				t = null;
 			}
 
 			if(!m.IsRead)
 			{
 				Operator._OPERATOR.login();
 
-				Operator._OPERATOR.markAsRead(m.Id);
-				Operator._OPERATOR.forceReaload();
-
+				try
+				{
+					Operator._OPERATOR.markAsRead(m.Id);
+					Operator._OPERATOR.forceReaload();
+				}
+				catch (Exception ex)
+				{
+					;
+				}
 			}
 
 			header.Text = "Nachricht";
@@ -424,9 +467,19 @@ namespace XLokalisten
 			}
 			else
 			{
-				Bitmap bm = new Bitmap(System.Net.WebRequest.Create(m.PhotoUrl).GetResponse().GetResponseStream());
-				_photos.Add(m.PhotoUrl, bm);
-				mv.picture.Image = bm;
+				try
+				{
+					Bitmap bm;
+					using (WebResponse wr = System.Net.WebRequest.Create(m.PhotoUrl).GetResponse())
+					using (Bitmap b = new Bitmap(wr.GetResponseStream()))
+						bm = new Bitmap(b);
+					_photos.Add(m.PhotoUrl, bm);
+					mv.picture.Image = bm;
+				}
+				catch (Exception ex)
+				{
+					;
+				}
 			}	
 
 
@@ -484,7 +537,9 @@ namespace XLokalisten
 						// Photo requests in this load give up after 2000 ms. The other loaders set
 						// no timeout.
 						hr.Timeout = 2000;
-						bmp = new Bitmap(hr.GetResponse().GetResponseStream());
+						using (WebResponse wr = hr.GetResponse())
+						using (Bitmap b = new Bitmap(wr.GetResponseStream()))
+							bmp = new Bitmap(b);
 						_photos.Add(m.PhotoUrl,bmp);
 					}
 					MessageAdder ma = new MessageAdder(this.addMessageEntryToView);
@@ -500,7 +555,13 @@ namespace XLokalisten
 			}
 			catch(Exception ex)
 			{
-				ManilaMessageBoxHelper.MessageBoxShow("Fehler","Die Nachrichten konnten nicht korret abegholt werden!","Ok");
+				// A load stopped by opening a message ends quietly, even where the abort reaches
+				// it as a failed request.
+				if ((System.Threading.Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) == 0)
+				{
+					t = null;
+					ManilaMessageBoxHelper.MessageBoxShow("Fehler","Die Nachrichten konnten nicht korret abegholt werden!","Ok");
+				}
 			}
 		}
 
@@ -540,7 +601,9 @@ namespace XLokalisten
 					}
 					else
 					{
-						bmp = new Bitmap(System.Net.WebRequest.Create(m.PhotoUrl).GetResponse().GetResponseStream());
+						using (WebResponse wr = System.Net.WebRequest.Create(m.PhotoUrl).GetResponse())
+						using (Bitmap b = new Bitmap(wr.GetResponseStream()))
+							bmp = new Bitmap(b);
 						_photos.Add(m.PhotoUrl,bmp);
 					}
 					MessageAdder ma = new MessageAdder(this.addMessageEntryToView);
@@ -554,7 +617,13 @@ namespace XLokalisten
 			}
 			catch(Exception ex)
 			{
-				ManilaMessageBoxHelper.MessageBoxShow("Fehler","Die Nachrichten konnten nicht korrekt abgeholt werden!","Ok");
+				// A load stopped by opening a message ends quietly, even where the abort reaches
+				// it as a failed request.
+				if ((System.Threading.Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) == 0)
+				{
+					t = null;
+					ManilaMessageBoxHelper.MessageBoxShow("Fehler","Die Nachrichten konnten nicht korrekt abgeholt werden!","Ok");
+				}
 			}
 		}
 
@@ -591,7 +660,9 @@ namespace XLokalisten
 					}
 					else
 					{
-						bmp = new Bitmap(System.Net.WebRequest.Create(m.PhotoUrl).GetResponse().GetResponseStream());
+						using (WebResponse wr = System.Net.WebRequest.Create(m.PhotoUrl).GetResponse())
+						using (Bitmap b = new Bitmap(wr.GetResponseStream()))
+							bmp = new Bitmap(b);
 						_photos.Add(m.PhotoUrl,bmp);
 					}
 					MessageAdder ma = new MessageAdder(this.addMessageEntryCheckboxToView);
@@ -605,7 +676,13 @@ namespace XLokalisten
 			}
 			catch(Exception ex)
 			{
-				ManilaMessageBoxHelper.MessageBoxShow("Fehler","Die Nachrichten konnten nicht korrekt abgeholt werden!","Ok");
+				// A load stopped by opening a message ends quietly, even where the abort reaches
+				// it as a failed request.
+				if ((System.Threading.Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) == 0)
+				{
+					t = null;
+					ManilaMessageBoxHelper.MessageBoxShow("Fehler","Die Nachrichten konnten nicht korrekt abgeholt werden!","Ok");
+				}
 			}
 		}
 
@@ -648,6 +725,10 @@ namespace XLokalisten
 
 		private void but_news_Click(object sender, System.EventArgs e)
 		{
+			if (t != null)
+			{
+				return;
+			}
 			but_main1.Text = "Empfangen";
 			but_main1.Enabled = true;
 			header.Text = "Nachrichten";

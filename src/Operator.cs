@@ -4,6 +4,8 @@ using XLokalisten.lokalisten;
 using System.Xml;
 using System.IO;
 using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
 using System.Windows.Forms;
 using Message = XLokalisten.lokalisten.Message;
 
@@ -40,6 +42,15 @@ namespace XLokalisten
             this._settings.Load(directory);
             this._uname = this._settings["config"]["userdata"]["username"].InnerText;
             this._pass = this._settings["config"]["userdata"]["password"].InnerText;
+            // saveValues keeps the password protected for this user; the one shipped in config.xml
+            // is plain text and is used as it stands.
+            try
+            {
+                this._pass = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(this._pass), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+            }
             this.lokalist = new lokalisten.LokalistenService();
             // config/endpoint, where present, replaces the service address the proxy starts with.
             if (this._settings["config"]["endpoint"] != null)
@@ -54,15 +65,23 @@ namespace XLokalisten
             // everything else is written back as it is on disk.
             this._settings.Load(directory);
             this._settings["config"]["userdata"]["username"].InnerText = this._uname;
-            this._settings["config"]["userdata"]["password"].InnerText = this._pass;
+            this._settings["config"]["userdata"]["password"].InnerText = Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(this._pass), null, DataProtectionScope.CurrentUser));
             this._settings.Save(directory);
         }
 
         internal bool login()
         {
             // Every other member reads logindata.SessionId or logindata.Home, so this must run
-            // first, and a new call replaces the session for all of them.
-            logindata = this.lokalist.Login(this._uname, this._pass);
+            // first, and a new call replaces the session for all of them. When the service cannot
+            // be reached, the login fails and the last session stays.
+            try
+            {
+                logindata = this.lokalist.Login(this._uname, this._pass);
+            }
+            catch (System.Net.WebException)
+            {
+                return false;
+            }
             if (logindata.Status == RequestStatus.ok)
                 return true;
             else
@@ -73,11 +92,11 @@ namespace XLokalisten
         #region messages
         internal Message[] retrieveMessages(bool refresh)
         {
-            // The cached list is reused until refresh is true or forceReaload has cleared it.
+            // The cached list is reused until refresh is true or forceReaload has cleared it; a
+            // failed fetch leaves it as it was.
             if (_messages == null || refresh == true)
             {
-                _messages = new List<Message>();
-                _messages.AddRange(lokalist.GetMessages(this.logindata.SessionId, true).Messages);
+                _messages = new List<Message>(lokalist.GetMessages(this.logindata.SessionId, true).Messages);
             }
             return _messages.ToArray();
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using MichyPrima.ManilaDotNetSDK;
@@ -53,16 +54,20 @@ namespace XLokalisten.Tests
             Assert.True(LeftKey.Enabled);
             Assert.True(Get<MenuItem>("but_main2").Enabled);
             Assert.Equal(new[] { "anna", "clara" }, Get<MenuItem>("but_newmessage").MenuItems.Cast<MenuItem>().Select(m => m.Text));
+            Assert.DoesNotContain("mond", File.ReadAllText(Path.Combine(Folder, "config.xml")));
             Start();
             Assert.Equal("ben", Get<ManilaNewTextBox>("box_uname").Text);
             Assert.Equal("mond", Get<ManilaNewTextBox>("box_pass").Text);
         }
 
         [Fact]
-        public void Login_WithAWrongPassword_ShowsFehlerAndEnablesNothing()
+        public void Login_WithAWrongPasswordOrNoService_ShowsFehlerAndEnablesNothing()
         {
             Login("anna", "mond");
             AssertBox("Fehler", "Der Login konnte nicht durchgeführt werden!");
+            StopService();
+            Login("anna", "sonne");
+            Assert.Equal(2, boxes.Count(b => b.StartsWith("Fehler")));
             Assert.Equal("Anmelden", Header);
             Assert.False(LeftKey.Enabled);
             Assert.False(Get<MenuItem>("but_main2").Enabled);
@@ -98,15 +103,22 @@ namespace XLokalisten.Tests
             Assert.Equal(AnnasInbox, Rows(LoadList(Get<MenuItem>("but_news").PerformClick)));
             Assert.Equal("Nachrichten", Header);
             Assert.Equal("Empfangen", LeftKey.Text);
+
+            // Picked while "Empfangen" still loads, "Nachrichten" starts no second load.
+            LeftKey.PerformClick();
+            Get<MenuItem>("but_news").PerformClick();
+            Assert.Equal(new[] { "[ungelesen]", "Noch eine" }.Concat(AnnasInbox.Skip(1)), Rows(LoadList(() => { })));
         }
 
         [Fact]
-        public void MessageList_WhenTheServiceCannotBeReached_ShowsFehler()
+        public void MessageList_WhenTheServiceCannotBeReached_ShowsFehlerAndLoadsOnceItIsBack()
         {
             Login("anna", "sonne");
             StopService();
             Get<MenuItem>("but_news").PerformClick();
             AssertBox("Fehler", "Die Nachrichten konnten nicht korrekt abgeholt werden!");
+            StartService();
+            Assert.Equal(AnnasInbox, Rows(LoadList(Get<MenuItem>("but_news").PerformClick)));
         }
 
         [Fact]
@@ -122,15 +134,25 @@ namespace XLokalisten.Tests
             Assert.NotNull(View.picture.Image);
             Assert.True(Inbox("anna", "sonne").Single(m => m.Subject == "Hallo Anna").IsRead);
 
-            List<string> rows = Rows(LoadList(Get<MenuItem>("but_news").PerformClick));
+            KListControl list = LoadList(Get<MenuItem>("but_news").PerformClick);
+            List<string> rows = Rows(list);
             Assert.True(rows.IndexOf("Hallo Anna") > rows.IndexOf("[gelesen]"));
+
+            StopService();
+            Tap(Entry<ManilaPanelItem>(list, "Treffen am Samstag um acht im ..."));
+            Assert.Equal("Von: clara", View.lab_from.Text);
         }
 
         [Fact]
         public void Reply_QuotesTheOriginalAndGoesToItsSender()
         {
             Login("anna", "sonne");
-            Tap(Entry<ManilaPanelItem>(LoadList(LeftKey.PerformClick), "Hallo Anna"));
+            // A message opened while the list still loads stops the load quietly, and the menu works on.
+            LeftKey.PerformClick();
+            PumpUntil(() => Rows(Get<KListControl>("messagelist")).Contains("Treffen am Samstag um acht im ..."));
+            Tap(Entry<ManilaPanelItem>(Get<KListControl>("messagelist"), "Treffen am Samstag um acht im ..."));
+            Application.DoEvents();
+            Tap(Entry<ManilaPanelItem>(LoadList(Get<MenuItem>("but_news").PerformClick), "Hallo Anna"));
             LeftKey.PerformClick();
             Assert.Equal("An: ben", View.lab_from.Text);
             Assert.Equal("Hallo Anna", View.lab_subject.Text);
@@ -143,6 +165,7 @@ namespace XLokalisten.Tests
             Assert.Contains(Inbox("ben", "mond"), m => m.Subject == "Hallo Anna" && m.Nick == "anna"
                 && m.Body == "Gut, danke\n-----------------\nWie geht es dir?\nBis bald, Ben");
             Assert.DoesNotContain(Inbox("anna", "sonne"), m => m.Body.StartsWith("Gut, danke"));
+            Assert.DoesNotContain(boxes, b => b.StartsWith("Fehler"));
         }
 
         [Fact]
@@ -156,13 +179,20 @@ namespace XLokalisten.Tests
             Assert.Equal("", View.lab_subject.Text);
             Assert.Equal("", View.box_text.Text);
             Assert.NotNull(View.picture.Image);
+
+            StopService();
+            Friend("ben").PerformClick();
+            Assert.Equal("An: ben", View.lab_from.Text);
+            Assert.Null(View.picture.Image);
         }
 
         [Fact]
         public void Send_DeliversToTheFriendWithPlainLineBreaksAndReturnsToTheList()
         {
             Login("anna", "sonne");
+            LeftKey.PerformClick(); // a new message stops the list load
             Friend("clara").PerformClick();
+            Application.DoEvents();
             View.lab_subject.Text = "Kino";
             View.box_text.Text = "Heute?\r\nUm acht";
             KListControl list = LoadList(LeftKey.PerformClick);
@@ -171,6 +201,14 @@ namespace XLokalisten.Tests
             Assert.Equal("Nachrichten", Header);
             Assert.Equal("Empfangen", LeftKey.Text);
             Assert.Contains("Hallo Anna", Rows(list));
+
+            Friend("clara").PerformClick();
+            View.box_text.Text = "Noch da?";
+            StopService();
+            LeftKey.PerformClick();
+            AssertBox("Fehler", "Die Nachricht konnte nicht verschickt werden!");
+            Assert.Equal("Noch da?", View.box_text.Text);
+            Assert.Single(boxes, b => b.StartsWith("Fehler"));
         }
 
         [Fact]
@@ -188,6 +226,12 @@ namespace XLokalisten.Tests
             AssertBox("Gelöscht", "Die ausgewählten Nachrichten wurden erfolgreich gelöscht");
             Assert.Equal(new[] { "Treffen am Samstag um acht im ...", "[gelesen]", "Fotos vom Ausflug" }, Rows(list));
             Assert.Equal(new[] { "Treffen am Samstag um acht im Café am Markt", "Fotos vom Ausflug" }, Inbox("anna", "sonne").Select(m => m.Subject));
+
+            list = LoadList(list.ContextMenu.MenuItems[0].PerformClick);
+            Entry<ManilaPanelCheckBoxItem>(list, "Fotos vom Ausflug").Checked = true;
+            StopService();
+            LeftKey.PerformClick();
+            AssertBox("Fehler", "Die Nachrichten konnten nicht gelöscht werden!");
         }
     }
 }

@@ -21,10 +21,10 @@ namespace XLokalisten.Tests
     public abstract class ProgramRun : IDisposable
     {
         static readonly int Port = FreePort();
-        static readonly string Folder = Path.GetDirectoryName(typeof(Form1).Assembly.Location);
+        protected static readonly string Folder = Path.GetDirectoryName(typeof(Form1).Assembly.Location);
         protected static readonly string Endpoint = "http://127.0.0.1:" + Port + "/L.asmx";
 
-        readonly Process service;
+        Process service;
         readonly System.Windows.Forms.Timer boxCloser = new System.Windows.Forms.Timer();
         readonly HashSet<Form> seen = new HashSet<Form>();
         protected readonly List<string> boxes = new List<string>();
@@ -32,14 +32,7 @@ namespace XLokalisten.Tests
 
         protected ProgramRun()
         {
-            // What the program's App.config sets; the test host does not apply it.
-            ServicePointManager.DefaultConnectionLimit = 256;
-            ProcessStartInfo start = new ProcessStartInfo("mono", "ServiceStandIn.exe " + Port + " data.xml");
-            start.WorkingDirectory = Folder;
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            service = Process.Start(start);
-            service.StandardOutput.ReadLine(); // it says so once it listens
+            StartService();
             File.WriteAllText(Path.Combine(Folder, "config.xml"),
                 "<config><userdata><username>anna</username><password>sonne</password></userdata>" +
                 "<endpoint>" + Endpoint + "</endpoint></config>");
@@ -66,6 +59,17 @@ namespace XLokalisten.Tests
             Operator._OPERATOR = (Operator)Activator.CreateInstance(typeof(Operator), true);
             form = new Form1();
             form.Show();
+        }
+
+        /// <summary>A fresh stand-in with the data in data.xml.</summary>
+        protected void StartService()
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", "ServiceStandIn.exe " + Port + " data.xml");
+            start.WorkingDirectory = Folder;
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            service = Process.Start(start);
+            service.StandardOutput.ReadLine(); // it says so once it listens
         }
 
         protected void StopService()
