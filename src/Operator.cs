@@ -38,8 +38,8 @@ namespace XLokalisten
         {
             this._settings = new XmlDocument();
             string assmLocation = Assembly.GetExecutingAssembly().Location;
-            string directory = new FileInfo(assmLocation).DirectoryName + "\\config.xml";
-            this._settings.Load(directory);
+            string configFile = new FileInfo(assmLocation).DirectoryName + "\\config.xml";
+            this._settings.Load(configFile);
             this._uname = this._settings["config"]["userdata"]["username"].InnerText;
             this._pass = this._settings["config"]["userdata"]["password"].InnerText;
             // saveValues keeps the password protected for this user; the one shipped in config.xml
@@ -60,13 +60,13 @@ namespace XLokalisten
         internal void saveValues()
         {
             string assmLocation = Assembly.GetExecutingAssembly().Location;
-            string directory = new FileInfo(assmLocation).DirectoryName + "\\config.xml";
+            string configFile = new FileInfo(assmLocation).DirectoryName + "\\config.xml";
             // The file is read again before writing so that only the two userdata nodes change and
             // everything else is written back as it is on disk.
-            this._settings.Load(directory);
+            this._settings.Load(configFile);
             this._settings["config"]["userdata"]["username"].InnerText = this._uname;
             this._settings["config"]["userdata"]["password"].InnerText = Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(this._pass), null, DataProtectionScope.CurrentUser));
-            this._settings.Save(directory);
+            this._settings.Save(configFile);
         }
 
         internal bool login()
